@@ -92,7 +92,7 @@ public static class Program
     /// <summary>
     /// Cars tagged AICAR every 150 units up to the finish, in the left and right lanes by turns.
     /// </summary>
-    public static List<GameObject> Traffic(float finishDistance)
+    static List<GameObject> Traffic(float finishDistance)
     {
         var cars = new List<GameObject>();
         for (int z = 150; z < finishDistance; z += 150)

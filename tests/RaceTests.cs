@@ -110,11 +110,15 @@ public class RaceTests : SceneTest
         Assert.Equal("100", hud.Score3Dtext.text);
         Assert.True(hud.Score3Dtext.gameObject.activeSelf);
 
-        // Once the ray sees its wall again, the next pass counts.
-        car.transform.position = new Vector3(-1.5f, 1, -1000);
-        Engine.Run(1);
-        car.transform.position = new Vector3(-1.5f, 1, Player().position.z);
-        Engine.Run(1);
+        // Once the car falls behind, the ray sees its wall again and the next pass counts.
+        void PassAgain(float x)
+        {
+            car.transform.position = new Vector3(x, 1, -1000);
+            Engine.Run(1);
+            car.transform.position = new Vector3(x, 1, Player().position.z);
+            Engine.Run(1);
+        }
+        PassAgain(-1.5f);
         Assert.Equal(2, RightSideRay.NoOfNearMisses);
         Assert.Equal(200, PlayerPrefs.GetInt("Score"));
 
@@ -125,10 +129,7 @@ public class RaceTests : SceneTest
         Assert.Equal(300, PlayerPrefs.GetInt("Score"));
 
         // 2.5 units off is no near miss.
-        car.transform.position = new Vector3(-1.5f, 1, -1000);
-        Engine.Run(1);
-        car.transform.position = new Vector3(-3.5f, 1, Player().position.z);
-        Engine.Run(1);
+        PassAgain(-3.5f);
         Assert.Equal(3, RightSideRay.NoOfNearMisses);
         Assert.Equal(300, PlayerPrefs.GetInt("Score"));
     }
