@@ -55,8 +55,6 @@ namespace UnityEngine
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
         static HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
 
-        static List<BoxCollider> Boxes() { return Engine.Active().SelectMany(o => o.components.OfType<BoxCollider>()).ToList(); }
-
         /// <summary>
         /// The nearest box that the ray enters; a box that holds the origin is passed over.
         /// </summary>
@@ -64,13 +62,14 @@ namespace UnityEngine
         {
             hitInfo = default(RaycastHit);
             var d = direction.normalized;
-            foreach (var box in Boxes())
+            foreach (var box in Engine.All<BoxCollider>())
             {
+                Vector3 min = box.min, max = box.max;
                 float enter = 0, exit = maxDistance;
                 bool inside = true;
                 for (int i = 0; i < 3; i++)
                 {
-                    float lo = box.min[i], hi = box.max[i];
+                    float lo = min[i], hi = max[i];
                     inside &= origin[i] >= lo && origin[i] <= hi;
                     if (d[i] == 0)
                     {
@@ -92,9 +91,9 @@ namespace UnityEngine
         /// </summary>
         internal static void Step()
         {
-            foreach (var body in Engine.Active().SelectMany(o => o.components.OfType<Rigidbody>()).ToList())
+            foreach (var body in Engine.All<Rigidbody>())
                 body.transform.position += body.velocity * Time.fixedDeltaTime;
-            var boxes = Boxes();
+            var boxes = Engine.All<BoxCollider>();
             var now = new HashSet<(BoxCollider, BoxCollider)>();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)
@@ -114,8 +113,9 @@ namespace UnityEngine
 
         static bool Overlap(BoxCollider a, BoxCollider b)
         {
+            Vector3 aMin = a.min, aMax = a.max, bMin = b.min, bMax = b.max;
             for (int i = 0; i < 3; i++)
-                if (a.max[i] < b.min[i] || b.max[i] < a.min[i]) return false;
+                if (aMax[i] < bMin[i] || bMax[i] < aMin[i]) return false;
             return true;
         }
 
