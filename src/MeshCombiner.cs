@@ -16,7 +16,7 @@ public class MeshCombiner : MonoBehaviour
             // World-space matrices are used, so the result is correct only while this object sits
             // at the origin unscaled.
             combine[i].transform = meshFilters[i].transform.localToWorldMatrix;
-            meshFilters[i].gameObject.active = true;
+            meshFilters[i].gameObject.active = false;
         }
         // A fresh Mesh is assigned so CombineMeshes does not write into a shared asset.
         transform.GetComponent<MeshFilter>().mesh = new Mesh();

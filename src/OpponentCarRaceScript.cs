@@ -69,10 +69,9 @@ public class OpponentCarRaceScript : MonoBehaviour
         {
 			if(hit.collider.tag=="AICAR" || hit.collider.tag=="Player")
 			{
-				// StopCoroutine with a new enumerator does not stop the running one, so sidesteps
-				// can stack.
-				StopCoroutine(moveRL());
-				StartCoroutine(moveRL());
+				// A new sidestep stops the one running, so sidesteps do not stack.
+				StopCoroutine("moveRL");
+				StartCoroutine("moveRL");
 			}
 			else
 			{

@@ -72,8 +72,8 @@ public class carscript : MonoBehaviour
 
                 if (Mathf.Abs(FwdBwd) > 0.005)
                 {
-                    // Throttle pushes along world forward, not along the car's facing.
-                    GetComponent<Rigidbody>().AddForce(Vector3.forward * FwdBwd * Time.deltaTime * lora * 200);
+                    // Throttle pushes along the car's facing.
+                    GetComponent<Rigidbody>().AddForce(transform.forward * FwdBwd * Time.deltaTime * lora * 200);
                 }
 
             }

@@ -80,7 +80,8 @@ public class ControlTests : SceneTest
         Seconds(1);
         Assert.True(script.wheelsdust.activeSelf);
         Assert.Equal(50, car.transform.eulerAngles.y, 2);
-        Assert.Equal(40, body.velocity.z, 3);
+        // Full throttle adds 0.8 a step along the car's facing, which turns 1 degree a step.
+        Assert.Equal(34.969f, body.velocity.z, 3);
         Assert.True(car.transform.position.x > 0 && car.transform.position.z > 5);
 
         car.transform.position += new Vector3(0, 5, 0);
@@ -137,5 +138,7 @@ public class ControlTests : SceneTest
         piece.transform.localPosition = new Vector3(0, 2, 0);
         Engine.Run(1);
         Assert.Equal(new[] { new Vector3(1, 0, 1), new Vector3(2, 2, 0) }, road.GetComponent<MeshFilter>().mesh.vertices);
+        Assert.False(piece.activeSelf);
+        Assert.True(road.activeSelf);
     }
 }

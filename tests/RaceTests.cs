@@ -93,6 +93,18 @@ public class RaceTests : SceneTest
         Time.timeScale = 1;
         Engine.Run(1);
         Assert.False(hud.LosePanel.activeSelf);
+
+        // Blocked by two cars in turn, the rival's second sidestep stops its first, so it moves back once.
+        SceneManager.LoadScene(3);
+        Program.BuildRaceScene(1, 0, 5000);
+        rival = GameObject.FindGameObjectWithTag("Xcar").GetComponent<OpponentCarRaceScript>();
+        rival.delayTime = 10;
+        var ahead = new[] { Program.Box("Traffic", "AICAR", new Vector3(8, 1, 15), new Vector3(2, 1, 4)), Program.Box("Traffic", "AICAR", new Vector3(12, 1, 15), new Vector3(2, 1, 4)) };
+        Engine.Run(3);
+        Assert.Equal(16, rival.transform.position.x, 3);
+        foreach (var car in ahead) Object.Destroy(car);
+        Seconds(6);
+        Assert.Equal(12, rival.transform.position.x, 3);
     }
 
     [Fact]
@@ -206,5 +218,10 @@ public class RaceTests : SceneTest
         Engine.Run(1);
         Assert.Equal(1.2f, first, 3);
         Assert.Equal(3.6f, tiger.transform.position.z - first, 3);
+
+        // Paused, it stays where it is.
+        Time.timeScale = 0;
+        Engine.Run(1);
+        Assert.Equal(1.2f + 3.6f, tiger.transform.position.z, 3);
     }
 }
