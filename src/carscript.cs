@@ -7,9 +7,9 @@ public class carscript : MonoBehaviour
 {
 
     /// <summary>
-    /// lora sets both the forward creep and the turn rate.
+    /// speed sets both the forward creep and the turn rate.
     /// </summary>
-    float lora, rightLeft, FwdBwd;
+    float speed, rightLeft, FwdBwd;
     bool isGrounded;
 
     [SerializeField]
@@ -19,7 +19,7 @@ public class carscript : MonoBehaviour
 
     void Start()
     {
-        lora = 10f;
+        speed = 10f;
         rightLeft = 0f;
         FwdBwd = 0f;
         isGrounded = false;
@@ -59,21 +59,21 @@ public class carscript : MonoBehaviour
             if (transform.eulerAngles.z <= (170f) || transform.eulerAngles.z >= (270))
             {
                 wheelsdust.SetActive(true);
-                // Moves forward even with no throttle, at lora / 2 units per second, so 5 with
-                // lora 10.
-                GetComponent<Rigidbody>().MovePosition(transform.localPosition + transform.forward * Time.deltaTime * lora / 2f);
+                // Moves forward even with no throttle, at speed / 2 units per second, so 5 with
+                // speed 10.
+                GetComponent<Rigidbody>().MovePosition(transform.localPosition + transform.forward * Time.deltaTime * speed / 2f);
 
                 // A 0.005 dead zone ignores stick noise.
                 if (Mathf.Abs(rightLeft) > 0.005)
                 {
-                    // At full steer the car turns lora × 5, so 50 degrees per second.
-                    transform.Rotate(Vector3.up, rightLeft * lora * Time.deltaTime * 5);
+                    // At full steer the car turns speed × 5, so 50 degrees per second.
+                    transform.Rotate(Vector3.up, rightLeft * speed * Time.deltaTime * 5);
                 }
 
                 if (Mathf.Abs(FwdBwd) > 0.005)
                 {
                     // Throttle pushes along the car's facing.
-                    GetComponent<Rigidbody>().AddForce(transform.forward * FwdBwd * Time.deltaTime * lora * 200);
+                    GetComponent<Rigidbody>().AddForce(transform.forward * FwdBwd * Time.deltaTime * speed * 200);
                 }
 
             }
