@@ -17,11 +17,11 @@ public class MainMenuScript : MonoBehaviour
 
 		}
 
-		public void More (string yoyo)
+		public void More (string url)
 		{
 				
 				// Opens whatever URL string the button passes.
-				Application.OpenURL (yoyo); 
+				Application.OpenURL (url); 
 		}
 	
 		public void SelectScene (string SceneNo)
