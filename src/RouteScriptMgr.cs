@@ -28,7 +28,7 @@ public class RouteScriptMgr : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        DorbeVan.ShowAddBanner((DorbeVan.TeldetixAdPostion.TOP_LEFT));
+        DorbeVan.ShowAddBanner(DorbeVan.TeldetixAdPostion.TOP_LEFT);
 
         if (LoadingImage)
         {
