@@ -4,8 +4,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 14 to 18: the joysticks, the Dpad, the off-road car, the example controllers and the mesh
-/// combiner.
+/// The controls and the rest: the joysticks, the Dpad, the off-road car, the example
+/// controllers and the mesh combiner.
 /// </summary>
 public class ControlTests : SceneTest
 {

@@ -4,7 +4,7 @@ using UnityStandardAssets.Utility;
 using Xunit;
 
 /// <summary>
-/// Jobs 7 to 13: the race scene as the start builds it, without its traffic unless a test adds some.
+/// The race scene as the start builds it, without its traffic unless a test adds some.
 /// </summary>
 public class RaceTests : SceneTest
 {

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 6: the main menu, level select, unlocking, route select, the road texture and the
+/// The screens: the main menu, level select, unlocking, route select, the road texture and the
 /// scene buttons.
 /// </summary>
 public class ScreenTests : SceneTest
